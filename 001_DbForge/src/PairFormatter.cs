@@ -1,0 +1,30 @@
+using System;
+using System.Globalization;
+
+internal sealed class PairFormatter : IFormatProvider, ICustomFormatter
+{
+  private int first;
+  private int second;
+
+  public PairFormatter(int first, int second)
+  {
+    this.first = first;
+    this.second = second;
+  }
+
+  public object GetFormat(Type type)
+  {
+    return (object) this;
+  }
+
+  public string Format(string format, object arg, IFormatProvider formatProvider)
+  {
+    return string.Format((IFormatProvider) Devart.Shell.ServiceManager.CultureInfo, StartupSplashForm.GetLocalizedString("??"), new object[2]
+    {
+      (object) this.first,
+      (object) this.second
+    });
+  }
+
+  internal static Type ResourceType = typeof (Resources2);
+}
