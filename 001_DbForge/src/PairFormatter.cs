@@ -26,5 +26,5 @@ internal sealed class PairFormatter : IFormatProvider, ICustomFormatter
     });
   }
 
-  internal static Type ResourceType = typeof (Resources2);
+  internal static Type ResourceType = typeof (Devart.DbForge.Resources2);
 }

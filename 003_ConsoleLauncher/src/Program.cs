@@ -27,9 +27,8 @@ namespace ConsoleLauncher
                 else
                 {
                     MethodInfo method = assembly.EntryPoint;
-                    // The entry point gets one empty string array, so the launcher's own arguments
-                    // are never passed on.
-                    method.Invoke (null, new object[] { new string[] { } });
+                    // The entry point gets the launcher's own arguments.
+                    method.Invoke (null, new object[] { args });
                 }
             }
             else

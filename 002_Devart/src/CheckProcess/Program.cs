@@ -31,12 +31,6 @@ namespace CheckProcess
 
             foreach (CommandLineOption option in commandLine.Options)
             {
-                // Options with no parameters carry nothing this check reads and are skipped.
-                if (option.ParametersCount == 0)
-                {
-                    continue;
-                }
-
                 // The unnamed option holds the leading bare words; the first of them is the
                 // process name.
                 if (string.IsNullOrEmpty(option.Name))
@@ -48,10 +42,10 @@ namespace CheckProcess
                     switch (option.Name)
                     {
                     case "d":
-                        workingDirectory = option.Parameters[0];
+                        workingDirectory = option.Attribute;
                         break;
                     case "f":
-                        assemblies = option.Parameters[0];
+                        assemblies = option.Attribute;
                         break;
                     }
                 }
@@ -67,11 +61,10 @@ namespace CheckProcess
             {
                 if (IsSameProcess(process, processName))
                 {
-                    // A failed library check stops the search, so a later process with the same
-                    // name is not tried.
+                    // A failed library check moves on to the next process with the same name.
                     if (!CheckAssemblies(process, workingDirectory, assemblies))
                     {
-                        break;
+                        continue;
                     }
 
                     Environment.ExitCode = 1;
@@ -112,9 +105,8 @@ namespace CheckProcess
                 string[] values = assemblies.Split(',');
                 foreach (string value in values)
                 {
-                    // Names are combined as written, so spaces around commas stay part of the file
-                    // name.
-                    string path = Path.Combine(workingDirectory, value);
+                    // Spaces around commas are dropped; the full path is what module paths show.
+                    string path = Path.GetFullPath(Path.Combine(workingDirectory, value.Trim()));
                     if (!File.Exists(path))
                     {
                         // Files that do not exist on disk cannot count as loaded and are skipped.

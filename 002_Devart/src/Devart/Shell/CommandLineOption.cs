@@ -51,9 +51,7 @@ namespace Devart.Shell
         public string GetArgumentsLine()
         {
             StringBuilder sb = new StringBuilder();
-            // AppendFormat treats the text as a format string, so a name containing braces can
-            // throw FormatException.
-            sb.AppendFormat(optionSign + Name);
+            sb.Append(optionSign + Name);
             if (!string.IsNullOrEmpty(Attribute))
             {
                 // Attribute is requoted by the same rules ClearQuotes undoes when parsing.

@@ -1,0 +1,35 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+/// <summary>
+/// A panel that shows one image at its own size.
+/// </summary>
+internal class a30 : Panel
+{
+    private Image image;
+
+    public a30()
+    {
+        DoubleBuffered = true;
+    }
+
+    public void b(Image value)
+    {
+        image = value;
+        if (value != null)
+            Size = value.Size;
+        Invalidate();
+    }
+
+    public Image d()
+    {
+        return image;
+    }
+
+    protected override void OnPaint(PaintEventArgs e)
+    {
+        base.OnPaint(e);
+        if (image != null)
+            e.Graphics.DrawImage(image, 0, 0, image.Width, image.Height);
+    }
+}

@@ -1,0 +1,107 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Devart.Shell;
+
+/// <summary>
+/// A start page group: an icon and a caption at the top, its command links below in their order,
+/// and a separator image along the right edge.
+/// </summary>
+internal sealed class a65 : Panel
+{
+    private const int CaptionHeight = 52;
+    private const int SideMargin = 16;
+    private readonly Bitmap icon;
+    private readonly Image separator;
+    private readonly int spacing;
+    private readonly List<bhc> links = new List<bhc>();
+    private string caption;
+
+    public a65(Bitmap icon, Image separator, int spacing)
+    {
+        this.icon = icon;
+        this.separator = separator;
+        this.spacing = spacing;
+        DoubleBuffered = true;
+        BackColor = Color.Transparent;
+    }
+
+    public void a(int index)
+    {
+        TabIndex = index;
+    }
+
+    public void a(string caption)
+    {
+        this.caption = caption;
+        Invalidate();
+    }
+
+    public bhc a(string name, string group, string text, int order, Image image, Image hotImage)
+    {
+        return a(name, group, text, order, image, hotImage, null, null, 0, false);
+    }
+
+    /// <summary>
+    /// Adds a link to a command; with listFiles, the provider's recent files of the extension are
+    /// listed under it. Returns null when the command is not defined.
+    /// </summary>
+    public bhc a(string name, string group, string text, int order, Image image, Image hotImage,
+        IRecentFileProvider provider, string extension, int imageIndex, bool listFiles)
+    {
+        ICommand command = ServiceManager.Commands.FindCommand(name, group);
+        if (command == null)
+            return null;
+        bhc link = new bhc(command, text, order, image, hotImage, listFiles ? provider : null, extension);
+        int index = links.FindIndex(item => item.Order > order);
+        links.Insert(index < 0 ? links.Count : index, link);
+        Controls.Add(link);
+        h();
+        return link;
+    }
+
+    /// <summary>
+    /// The least height that shows the caption and every link.
+    /// </summary>
+    public int e()
+    {
+        int height = CaptionHeight;
+        foreach (bhc link in links)
+            height += link.Height + spacing;
+        return height + SideMargin;
+    }
+
+    /// <summary>
+    /// Places the links one under another below the caption.
+    /// </summary>
+    public void h()
+    {
+        int top = CaptionHeight;
+        int width = Width - SideMargin * 2 - (separator == null ? 0 : separator.Width);
+        foreach (bhc link in links)
+        {
+            link.SetBounds(SideMargin, top, width, link.Height);
+            top += link.Height + spacing;
+        }
+    }
+
+    protected override void OnResize(System.EventArgs e)
+    {
+        base.OnResize(e);
+        h();
+    }
+
+    protected override void OnPaint(PaintEventArgs e)
+    {
+        base.OnPaint(e);
+        if (icon != null)
+            e.Graphics.DrawImage(icon, SideMargin, 10, icon.Width, icon.Height);
+        if (caption != null)
+        {
+            using (Font font = new Font("Arial", 13f, FontStyle.Bold, GraphicsUnit.Pixel))
+                TextRenderer.DrawText(e.Graphics, caption, font, new Point(SideMargin + 40, 18), Color.Black);
+        }
+        if (separator != null)
+            e.Graphics.DrawImage(separator, Width - separator.Width, 0, separator.Width, Height);
+    }
+}

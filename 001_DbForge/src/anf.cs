@@ -1,0 +1,33 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+
+/// <summary>
+/// One recent file listed under a command link: its name and its actions.
+/// </summary>
+internal sealed class anf : Panel
+{
+    private readonly string path;
+    private int actionsLeft = 110;
+
+    public anf(string path)
+    {
+        this.path = path;
+        Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right;
+        Controls.Add(new Label { Text = Path.GetFileName(path), AutoEllipsis = true, Width = 106, Height = 18, Top = 2 });
+    }
+
+    public string b()
+    {
+        return path;
+    }
+
+    public LinkLabel AddAction(string text, EventHandler click)
+    {
+        LinkLabel link = new LinkLabel { Text = text, AutoSize = true, Left = actionsLeft, Top = 2 };
+        link.LinkClicked += delegate { click(this, EventArgs.Empty); };
+        Controls.Add(link);
+        actionsLeft += link.PreferredWidth + 6;
+        return link;
+    }
+}
