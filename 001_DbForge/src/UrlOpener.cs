@@ -60,7 +60,10 @@ internal static class UrlOpener
     {
         try
         {
-            Process.Start(new ProcessStartInfo(url) { UseShellExecute = true });
+            // Mono cannot hand a link to the desktop by itself, so on Unix the desktop's opener gets it.
+            Process.Start(Environment.OSVersion.Platform == PlatformID.Unix
+                ? new ProcessStartInfo("xdg-open", CommandLine.AddQuotes(url)) { UseShellExecute = false }
+                : new ProcessStartInfo(url) { UseShellExecute = true });
         }
         catch (Exception ex)
         {

@@ -15,7 +15,6 @@ internal sealed class a65 : Panel
     private readonly Image separator;
     private readonly int spacing;
     private readonly List<bhc> links = new List<bhc>();
-    private string caption;
 
     public a65(Bitmap icon, Image separator, int spacing)
     {
@@ -33,7 +32,7 @@ internal sealed class a65 : Panel
 
     public void a(string caption)
     {
-        this.caption = caption;
+        Text = caption;
         Invalidate();
     }
 
@@ -96,11 +95,8 @@ internal sealed class a65 : Panel
         base.OnPaint(e);
         if (icon != null)
             e.Graphics.DrawImage(icon, SideMargin, 10, icon.Width, icon.Height);
-        if (caption != null)
-        {
-            using (Font font = new Font("Arial", 13f, FontStyle.Bold, GraphicsUnit.Pixel))
-                TextRenderer.DrawText(e.Graphics, caption, font, new Point(SideMargin + 40, 18), Color.Black);
-        }
+        using (Font font = new Font("Arial", 13f, FontStyle.Bold, GraphicsUnit.Pixel))
+            TextRenderer.DrawText(e.Graphics, Text, font, new Point(SideMargin + 40, 18), Color.Black);
         if (separator != null)
             e.Graphics.DrawImage(separator, Width - separator.Width, 0, separator.Width, Height);
     }

@@ -178,10 +178,10 @@ namespace Devart.Shell
             return LicenseCheck.IsLicensed(productInfo);
         }
 
-        /// <summary>The leading bare words of the command line.</summary>
+        /// <summary>The leading bare words of the command line; options start with '/', or '-' where paths do.</summary>
         protected IList<string> GetStartupFiles()
         {
-            CommandLine commandLine = new CommandLine('/', ':');
+            CommandLine commandLine = new CommandLine(System.IO.Path.DirectorySeparatorChar == '/' ? '-' : '/', ':');
             commandLine.Parse(CommandLineText);
             foreach (CommandLineOption option in commandLine.Options)
             {

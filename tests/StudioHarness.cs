@@ -1,0 +1,141 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using Devart.Shell;
+using Microsoft.Win32;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the studio through Program.Main on a thread of its own. Every 100 ms the test's step
+/// runs on the studio's thread; once it returns true, each window still open is closed.
+/// </summary>
+internal static class Studio
+{
+    private static string root;
+
+    /// <summary>The studio's registry root, learnt from one start.</summary>
+    public static string Root
+    {
+        get
+        {
+            if (root == null)
+            {
+                Run("", () => ClickOk(Find<StartupSplashForm>()) && false);
+                root = ServiceManager.Shell.RegistryRoot;
+            }
+            return root;
+        }
+    }
+
+    public static void ResetUserSettings()
+    {
+        Registry.CurrentUser.DeleteSubKeyTree(Root, false);
+    }
+
+    public static void SetStartupAction(StartupAction action)
+    {
+        using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Root + "Options\\Shell"))
+            key.SetValue("StartupAction", action.ToString());
+    }
+
+    public static void Run(string commandLine, Func<bool> step, int seconds = 30)
+    {
+        Exception error = null;
+        bool timedOut = false;
+        ShellApplicationBase.CommandLineText = "DbForge.exe " + commandLine;
+        Thread thread = new Thread(() =>
+        {
+            bool done = false;
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            // The thread's message queue must exist before a timer can be set on it.
+            new Control().CreateControl();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                if (done)
+                {
+                    CloseAll();
+                    return;
+                }
+                try
+                {
+                    done = step() || (timedOut = DateTime.Now > end);
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                    done = true;
+                }
+            };
+            timer.Start();
+            try
+            {
+                typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
+            }
+            catch (TargetInvocationException ex)
+            {
+                error = error ?? ex.InnerException;
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+        });
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
+        thread.Join();
+        if (error != null)
+            ExceptionDispatchInfo.Capture(error).Throw();
+        Assert.False(timedOut, "The studio did not finish in time.");
+    }
+
+    public static T Find<T>(string name = null) where T : Form
+    {
+        return Application.OpenForms.OfType<T>().FirstOrDefault(form => name == null || form.Name == name);
+    }
+
+    public static T Child<T>(Control parent, string name = null) where T : Control
+    {
+        foreach (Control control in parent.Controls)
+        {
+            T found = control as T;
+            if (found != null && (name == null || control.Name == name))
+                return found;
+            found = Child<T>(control, name);
+            if (found != null)
+                return found;
+        }
+        return null;
+    }
+
+    /// <summary>Clicks the form's first button whose text is OK; false when there is no form.</summary>
+    public static bool ClickOk(Form form)
+    {
+        if (form == null)
+            return false;
+        Child<Button>(form).PerformClick();
+        return true;
+    }
+
+    /// <summary>Closes the topmost modal form, or else every window.</summary>
+    public static void CloseAll()
+    {
+        Form[] forms = Application.OpenForms.Cast<Form>().ToArray();
+        Form modal = forms.LastOrDefault(form => form.Modal);
+        if (modal != null)
+            modal.DialogResult = DialogResult.OK;
+        else
+            foreach (Form form in forms)
+                form.Close();
+    }
+
+    public static void Invoke(Control control, string method, EventArgs e)
+    {
+        control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
+    }
+}

@@ -1,0 +1,206 @@
+using System;
+using System.Collections;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Devart.DbForge;
+using Devart.DbForge.Studio;
+using Devart.Shell;
+using Microsoft.Win32;
+using Xunit;
+
+public class StudioTests : IDisposable
+{
+    private readonly string folder = Path.Combine(Path.GetTempPath(), "studio-" + Guid.NewGuid().ToString("N"));
+
+    public StudioTests()
+    {
+        Studio.ResetUserSettings();
+        Directory.CreateDirectory(folder);
+    }
+
+    public void Dispose()
+    {
+        Directory.Delete(folder, true);
+    }
+
+    private string File(string name)
+    {
+        string path = Path.Combine(folder, name);
+        System.IO.File.WriteAllText(path, "text of " + name);
+        return path;
+    }
+
+    private static string[] Tabs()
+    {
+        return Studio.Child<TabControl>(ServiceManager.Shell.MainWindow).TabPages.Cast<TabPage>().Select(page => page.Text).ToArray();
+    }
+
+    [Fact]
+    public void StartShowsTheStartPageThenTheLicenceSplashEndsIt()
+    {
+        Assert.True(LaunchValidator.CheckIntegrity(typeof(Program).Assembly, new DefaultProductInfo()));
+        Assert.False(LaunchValidator.CheckIntegrity(typeof(object).Assembly, new DefaultProductInfo()));
+        bool seen = false;
+        IToolWindow startPage = null;
+        Studio.Run("", () =>
+        {
+            StartupSplashForm splash = Studio.Find<StartupSplashForm>();
+            if (splash == null || seen)
+                return false;
+            seen = true;
+            startPage = ServiceManager.Windows.FindToolWindow(WindowIds.StartPage);
+            Assert.IsType<ObjectExplorerWindow>(startPage);
+            Assert.Same(startPage, ServiceManager.Windows.ActiveWindow);
+            Assert.True(((ObjectExplorerWindow)startPage).ForceTabbedOnLoad);
+            Assert.Equal(new[] { "Start Page" }, Tabs());
+            Assert.IsType<StartPage>(Studio.Child<StartPage>(ServiceManager.Shell.MainWindow));
+            Assert.True(Studio.Child<Label>(splash, "label10").Visible);
+            Assert.False(Studio.Child<DevExpress.XtraEditors.ProgressBarControl>(splash).Visible);
+            Assert.False(((StudioApplication)ServiceManager.Shell).IsProductRegistered());
+            Studio.ClickOk(splash);
+            return false;
+        });
+        Assert.True(seen);
+        Assert.False(ServiceManager.Shell.MainWindow.Visible);
+    }
+
+    [Fact]
+    public void WithoutTheMachineKeyTheStudioSaysSoAndEnds()
+    {
+        string key = Studio.Root + "Options\\";
+        Registry.LocalMachine.DeleteSubKeyTree(key);
+        string message = null;
+        try
+        {
+            Studio.Run("", () =>
+            {
+                Form form = Studio.Find<Form>("MessageForm");
+                if (form != null && message == null)
+                {
+                    message = Studio.Child<Label>(form, "message").Text;
+                    Studio.ClickOk(form);
+                }
+                return false;
+            });
+        }
+        finally
+        {
+            Registry.LocalMachine.CreateSubKey(key).Close();
+        }
+        Assert.Equal(ErrorsRes.AppStartupFailed, message);
+        Assert.Null(ServiceManager.Windows);
+    }
+
+    [Theory]
+    [InlineData(StartupAction.NewDataComparison, "New Data Comparison", false)]
+    [InlineData(StartupAction.NewQuery, null, true)]
+    [InlineData(StartupAction.OpenProject, null, true)]
+    public void FirstIdleFollowsTheStartupAction(StartupAction action, string document, bool licenceChecked)
+    {
+        Studio.SetStartupAction(action);
+        bool splash = false;
+        string[] tabs = null;
+        Studio.Run("", () =>
+        {
+            if (Studio.ClickOk(Studio.Find<StartupSplashForm>()))
+            {
+                splash = true;
+                tabs = Tabs();
+            }
+            Form prompt = Studio.Find<Form>("ConnectionForm");
+            if (prompt != null)
+            {
+                tabs = Tabs();
+                prompt.DialogResult = DialogResult.Cancel;
+                return true;
+            }
+            return false;
+        });
+        Assert.Equal(licenceChecked, splash);
+        Assert.Equal(document != null, tabs.Contains(document));
+        StartupAction saved = action == StartupAction.OpenProject ? StartupAction.ShowStartPage : action;
+        using (RegistryKey key = Registry.CurrentUser.OpenSubKey(Studio.Root + "Options\\Shell"))
+            Assert.Equal(saved.ToString(), key.GetValue("StartupAction"));
+    }
+
+    [Fact]
+    public void StartupFilesOpenInsteadAndAFailingOneLeadsToTheLicenceCheck()
+    {
+        string file = File("query.sql");
+        bool splash = false;
+        string[] tabs = null;
+        Studio.Run("\"" + file + "\"", () =>
+        {
+            Form prompt = Studio.Find<Form>("ConnectionForm");
+            if (prompt == null)
+                return false;
+            tabs = Tabs();
+            prompt.DialogResult = DialogResult.Cancel;
+            return true;
+        });
+        Assert.Equal(new[] { "Start Page", "query.sql" }, tabs);
+        Assert.Equal(new[] { file }, ServiceManager.Documents.RecentFiles);
+
+        Studio.Run(Path.Combine(folder, "missing.sql"), () =>
+        {
+            splash |= Studio.ClickOk(Studio.Find<StartupSplashForm>());
+            return false;
+        });
+        Assert.True(splash);
+    }
+
+    [Fact]
+    public void TheConnectionPromptShowsOnceAndKeepsTheConnection()
+    {
+        string file = File("a.sql");
+        int prompts = 0;
+        for (int start = 0; start < 2; start++)
+        {
+            DateTime end = DateTime.Now.AddSeconds(3);
+            Studio.Run("\"" + file + "\"", () =>
+            {
+                Form prompt = Studio.Find<Form>("ConnectionForm");
+                if (prompt != null)
+                {
+                    prompts++;
+                    Studio.Child<TextBox>(prompt, "connectionString").Text = "Data Source=local";
+                    Studio.ClickOk(prompt);
+                }
+                return DateTime.Now > end;
+            });
+        }
+        Assert.Equal(1, prompts);
+        Assert.Equal(new[] { "Data Source=local" }, ((IEnumerable)ServiceManager.GetService<IDataConnectionService>()).Cast<string>());
+    }
+
+    [Fact]
+    public void ThePropertyBrowserHidesItsDescription()
+    {
+        bool? shown = null;
+        Studio.Run("", () =>
+        {
+            shown = ((PropertyBrowserService)ServiceManager.PropertyBrowser).Grid.HelpVisible;
+            return Studio.ClickOk(Studio.Find<StartupSplashForm>());
+        });
+        Assert.False(shown);
+    }
+
+    [Fact]
+    public void AProductInfoFromAnotherAssemblyEndsTheProcess()
+    {
+        ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + typeof(StudioTests).Assembly.Location + "\"")
+        {
+            UseShellExecute = false,
+            RedirectStandardOutput = true
+        };
+        using (Process process = Process.Start(start))
+        {
+            string output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
+            Assert.Equal("splash", output.Trim());
+            Assert.Equal(0, process.ExitCode);
+        }
+    }
+}
