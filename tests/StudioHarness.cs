@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -17,6 +19,29 @@ using Xunit;
 internal static class Studio
 {
     private static string root;
+    private static readonly string Links = Path.Combine(Path.GetTempPath(), "links-" + Guid.NewGuid().ToString("N"));
+
+    /// <summary>Links go to a stand-in desktop opener that writes each down.</summary>
+    static Studio()
+    {
+        Directory.CreateDirectory(Links);
+        string opener = Path.Combine(Links, "xdg-open");
+        File.WriteAllText(opener, "#!/bin/sh\necho \"$1\" >> \"" + Links + "/opened\"\n");
+        Process.Start("chmod", "+x \"" + opener + "\"").WaitForExit();
+        Environment.SetEnvironmentVariable("PATH", Links + ":" + Environment.GetEnvironmentVariable("PATH"));
+    }
+
+    /// <summary>The links opened since the last call.</summary>
+    public static string[] OpenedLinks()
+    {
+        string file = Path.Combine(Links, "opened");
+        Thread.Sleep(500);
+        if (!File.Exists(file))
+            return new string[0];
+        string[] links = File.ReadAllLines(file);
+        File.Delete(file);
+        return links;
+    }
 
     /// <summary>The studio's registry root, learnt from one start.</summary>
     public static string Root
@@ -45,9 +70,14 @@ internal static class Studio
 
     public static void Run(string commandLine, Func<bool> step, int seconds = 30)
     {
+        ShellApplicationBase.CommandLineText = "DbForge.exe " + commandLine;
+        Run(() => typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] }), step, seconds);
+    }
+
+    public static void Run(Action main, Func<bool> step, int seconds = 30)
+    {
         Exception error = null;
         bool timedOut = false;
-        ShellApplicationBase.CommandLineText = "DbForge.exe " + commandLine;
         Thread thread = new Thread(() =>
         {
             bool done = false;
@@ -75,7 +105,7 @@ internal static class Studio
             timer.Start();
             try
             {
-                typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
+                main();
             }
             catch (TargetInvocationException ex)
             {
@@ -101,16 +131,18 @@ internal static class Studio
 
     public static T Child<T>(Control parent, string name = null) where T : Control
     {
+        return All<T>(parent).FirstOrDefault(control => name == null || control.Name == name);
+    }
+
+    public static System.Collections.Generic.IEnumerable<T> All<T>(Control parent) where T : Control
+    {
         foreach (Control control in parent.Controls)
         {
-            T found = control as T;
-            if (found != null && (name == null || control.Name == name))
-                return found;
-            found = Child<T>(control, name);
-            if (found != null)
-                return found;
+            if (control is T)
+                yield return (T)control;
+            foreach (T child in All<T>(control))
+                yield return child;
         }
-        return null;
     }
 
     /// <summary>Clicks the form's first button whose text is OK; false when there is no form.</summary>

@@ -188,6 +188,47 @@ public class StudioTests : IDisposable
     }
 
     [Fact]
+    public void TheSplashWithDaysLeftCountsDownAndCloses()
+    {
+        DefaultProductInfo productInfo = new DefaultProductInfo();
+        StartupSplashForm splash = null;
+        System.Collections.Generic.HashSet<string> countdown = new System.Collections.Generic.HashSet<string>();
+        string[] links = null;
+        Stopwatch watch = Stopwatch.StartNew();
+        Studio.Run(() => StartupSplashForm.ShowSplash(productInfo, 10, (30 << 16) | 10), () =>
+        {
+            Label footnote = splash == null ? null : Studio.Child<Label>(splash, "label3");
+            if (footnote != null && footnote.Visible)
+                countdown.Add(footnote.Text);
+            if (splash != null || (splash = Studio.Find<StartupSplashForm>()) == null)
+                return false;
+            DevExpress.XtraEditors.ProgressBarControl progress = Studio.Child<DevExpress.XtraEditors.ProgressBarControl>(splash);
+            Assert.True(progress.Visible);
+            Assert.Equal(30, progress.Properties.Maximum);
+            Assert.Equal(20, progress.Position);
+            Assert.Equal("", progress.Properties.DisplayFormat.GetDisplayText(progress.Position));
+            Assert.Equal("", Studio.Child<Label>(splash, "label8").Text);
+            Assert.Equal("Trial Version", splash.Text);
+            Assert.Equal("OK", Studio.Child<Button>(splash).Text);
+            Assert.Equal(productInfo.GetString(ProductInfoString.ProductTitle), Studio.Child<Label>(splash, "label1").Text);
+            Assert.False(Studio.Child<Label>(splash, "label10").Visible);
+            foreach (string name in new[] { "label2", "label4" })
+            {
+                LinkLabel link = Studio.Child<LinkLabel>(splash, name);
+                Studio.Invoke(link, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(link.Links[0]));
+            }
+            links = Studio.OpenedLinks();
+            Studio.ClickOk(splash);
+            Assert.True(Studio.Child<Label>(splash, "label3").Visible);
+            return false;
+        });
+        Assert.True(watch.Elapsed.TotalSeconds > 4);
+        Assert.Contains("Please wait 5 s...", countdown);
+        Assert.Contains("Please wait 1 s...", countdown);
+        Assert.Equal(new[] { productInfo.GetString(ProductInfoString.ProductHomepage), productInfo.GetString(ProductInfoString.CompanyHomepage) }, links);
+    }
+
+    [Fact]
     public void AProductInfoFromAnotherAssemblyEndsTheProcess()
     {
         ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + typeof(StudioTests).Assembly.Location + "\"")
