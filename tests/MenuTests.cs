@@ -6,20 +6,8 @@ using Devart.DbForge.Studio;
 using Devart.Shell;
 using Xunit;
 
-public class MenuTests : IDisposable
+public class MenuTests : StudioTest
 {
-    private readonly string file = Path.GetTempFileName();
-
-    public MenuTests()
-    {
-        Studio.ResetUserSettings();
-    }
-
-    public void Dispose()
-    {
-        File.Delete(file);
-    }
-
     private static ToolStripMenuItem Menu(string caption)
     {
         return Studio.Child<MenuStrip>(ServiceManager.Shell.MainWindow).Items.Cast<ToolStripMenuItem>().Single(item => item.Text == caption);
@@ -31,16 +19,11 @@ public class MenuTests : IDisposable
         ServiceManager.Shell.MainWindow.BeginInvoke((Action)item.PerformClick);
     }
 
-    private static string[] Tabs()
-    {
-        return Studio.Child<TabControl>(ServiceManager.Shell.MainWindow).TabPages.Cast<TabPage>().Select(page => page.Text).ToArray();
-    }
-
     /// <summary>Starts the studio with a readable file and runs the steps one a tick once the connection prompt is left.</summary>
     private void WithStudio(params Func<bool>[] steps)
     {
         int next = -1;
-        Studio.Run("\"" + file + "\"", () =>
+        Studio.Run("\"" + File("a.sql") + "\"", () =>
         {
             Form prompt = Studio.Find<Form>("ConnectionForm");
             if (prompt != null)

@@ -6,28 +6,8 @@ using System.Windows.Forms;
 using Devart.Shell;
 using Xunit;
 
-public class StartPageTests : IDisposable
+public class StartPageTests : StudioTest
 {
-    private readonly string folder = Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N"));
-
-    public StartPageTests()
-    {
-        Studio.ResetUserSettings();
-        Directory.CreateDirectory(folder);
-    }
-
-    public void Dispose()
-    {
-        Directory.Delete(folder, true);
-    }
-
-    private string File(string name)
-    {
-        string path = Path.Combine(folder, name);
-        System.IO.File.WriteAllText(path, name);
-        return path;
-    }
-
     /// <summary>Starts the studio with files, leaves the connection prompt and runs the test on the start page.</summary>
     private static void WithStartPage(string files, Action<StartPage> test)
     {
@@ -40,11 +20,6 @@ public class StartPageTests : IDisposable
             test(Studio.Child<StartPage>(ServiceManager.Shell.MainWindow));
             return true;
         });
-    }
-
-    private static string[] Tabs()
-    {
-        return Studio.Child<TabControl>(ServiceManager.Shell.MainWindow).TabPages.Cast<TabPage>().Select(page => page.Text).ToArray();
     }
 
     private static void Click(LinkLabel link)

@@ -171,3 +171,34 @@ internal static class Studio
         control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
     }
 }
+
+/// <summary>Each studio test starts with no user settings and a folder of its own for files.</summary>
+public abstract class StudioTest : IDisposable
+{
+    private readonly string folder = Path.Combine(Path.GetTempPath(), "studio-" + Guid.NewGuid().ToString("N"));
+
+    protected StudioTest()
+    {
+        Studio.ResetUserSettings();
+        Directory.CreateDirectory(folder);
+    }
+
+    public void Dispose()
+    {
+        Directory.Delete(folder, true);
+    }
+
+    /// <summary>The path of a file in the test's folder; written unless it is to be missing.</summary>
+    protected string File(string name, bool write = true)
+    {
+        string path = Path.Combine(folder, name);
+        if (write)
+            System.IO.File.WriteAllText(path, "text of " + name);
+        return path;
+    }
+
+    protected static string[] Tabs()
+    {
+        return Studio.Child<TabControl>(ServiceManager.Shell.MainWindow).TabPages.Cast<TabPage>().Select(page => page.Text).ToArray();
+    }
+}

@@ -10,33 +10,8 @@ using Devart.Shell;
 using Microsoft.Win32;
 using Xunit;
 
-public class StudioTests : IDisposable
+public class StudioTests : StudioTest
 {
-    private readonly string folder = Path.Combine(Path.GetTempPath(), "studio-" + Guid.NewGuid().ToString("N"));
-
-    public StudioTests()
-    {
-        Studio.ResetUserSettings();
-        Directory.CreateDirectory(folder);
-    }
-
-    public void Dispose()
-    {
-        Directory.Delete(folder, true);
-    }
-
-    private string File(string name)
-    {
-        string path = Path.Combine(folder, name);
-        System.IO.File.WriteAllText(path, "text of " + name);
-        return path;
-    }
-
-    private static string[] Tabs()
-    {
-        return Studio.Child<TabControl>(ServiceManager.Shell.MainWindow).TabPages.Cast<TabPage>().Select(page => page.Text).ToArray();
-    }
-
     [Fact]
     public void StartShowsTheStartPageThenTheLicenceSplashEndsIt()
     {
@@ -143,7 +118,7 @@ public class StudioTests : IDisposable
         Assert.Equal(new[] { "Start Page", "query.sql" }, tabs);
         Assert.Equal(new[] { file }, ServiceManager.Documents.RecentFiles);
 
-        Studio.Run(Path.Combine(folder, "missing.sql"), () =>
+        Studio.Run(File("missing.sql", false), () =>
         {
             splash |= Studio.ClickOk(Studio.Find<StartupSplashForm>());
             return false;
