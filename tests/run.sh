@@ -6,4 +6,6 @@ dotnet build All.slnx -nologo -v q
 mono stubs/Installer/bin/Debug/Installer.exe "$(sed -n 's/.*ApplicationName = "\(.*\)";/\1/p' 001_DbForge/src/Program.cs)"
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 # A home of its own keeps the studio's user settings (Mono's registry) apart from the person's.
-HOME="$(mktemp -d)" xvfb-run -a mono "$runner" tests/bin/Debug/Tests.exe -noshadow "$@"
+home="$(mktemp -d)"
+trap 'rm -rf "$home"' EXIT
+HOME="$home" xvfb-run -a mono "$runner" tests/bin/Debug/Tests.exe -noshadow "$@"

@@ -22,12 +22,11 @@ internal sealed class anf : Panel
         return path;
     }
 
-    public LinkLabel AddAction(string text, EventHandler click)
+    public void AddAction(string text, EventHandler click)
     {
         LinkLabel link = new LinkLabel { Text = text, AutoSize = true, Left = actionsLeft, Top = 2 };
         link.LinkClicked += delegate { click(this, EventArgs.Empty); };
         Controls.Add(link);
         actionsLeft += link.PreferredWidth + 6;
-        return link;
     }
 }

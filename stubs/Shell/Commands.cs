@@ -44,7 +44,7 @@ namespace Devart.Shell
         public bool Enabled { get; set; }
 
         /// <summary>Asks the bound update handler for the command's state.</summary>
-        public void Refresh()
+        internal void Refresh()
         {
             CommandStatus status = CommandStatus.Supported;
             if (Update != null)

@@ -64,7 +64,7 @@ namespace Devart.Shell
             Trace.WriteLine(sender + ": " + ex);
         }
 
-        public static void AddService<T>(T instance) where T : class
+        internal static void AddService<T>(T instance) where T : class
         {
             services[typeof(T)] = instance;
             ServiceCreatedEventHandler handler = ServiceCreated;
@@ -118,8 +118,6 @@ namespace Devart.Shell
     public sealed class WaitService
     {
         private int depth;
-
-        public bool IsWaiting { get { return depth > 0; } }
 
         public void Start()
         {
