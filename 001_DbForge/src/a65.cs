@@ -55,7 +55,6 @@ internal sealed class a65 : Panel
         int index = links.FindIndex(item => item.Order > order);
         links.Insert(index < 0 ? links.Count : index, link);
         Controls.Add(link);
-        h();
         return link;
     }
 
