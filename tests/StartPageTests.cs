@@ -38,9 +38,9 @@ public class StartPageTests : StudioTest
             ProductInfoString[] expected = { ProductInfoString.CompanyHomepage, ProductInfoString.SupportUrl, ProductInfoString.BlogUrl, ProductInfoString.ForumUrl, ProductInfoString.BuyUrl };
             Assert.Equal(new[] { info.GetString(expected[0]), null }.Concat(expected.Skip(1).Select(name => info.GetString(name))).Concat(new[] { "mailto:feedback@example.com" }), urls);
 
-            foreach (HoverLink link in links.Where(link => link.GetUrl() != null && !link.GetUrl().StartsWith("mailto:")))
+            foreach (HoverLink link in links.Where(link => link.GetUrl() != null))
                 Studio.Invoke(link, "OnClick", EventArgs.Empty);
-            Assert.Equal(expected.Select(name => info.GetString(name)).OrderBy(url => url), Studio.OpenedLinks().OrderBy(url => url));
+            Assert.Equal(expected.Select(name => info.GetString(name)).Concat(new[] { "mailto:feedback@example.com" }).OrderBy(url => url), Studio.OpenedLinks().OrderBy(url => url));
 
             Studio.Invoke(links.Single(link => link.GetUrl() == null), "OnClick", EventArgs.Empty);
             Assert.Equal("Contents", Tabs().Last());

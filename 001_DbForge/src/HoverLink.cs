@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -85,10 +84,7 @@ internal sealed class HoverLink : a30
     if (!string.IsNullOrEmpty(this.GetUrl()))
     {
       if (this.GetUrl().StartsWith("mailto:", StringComparison.OrdinalIgnoreCase))
-        Process.Start(new ProcessStartInfo(this.GetUrl())
-        {
-          UseShellExecute = true
-        });
+        UrlOpener.StartBrowser(this.GetUrl());
       else
         UrlOpener.j(this.GetUrl());
     }
