@@ -145,7 +145,7 @@ internal static class Studio
         }
     }
 
-    /// <summary>Clicks the form's first button whose text is OK; false when there is no form.</summary>
+    /// <summary>Clicks the form's first button (its OK); false when there is no form.</summary>
     public static bool ClickOk(Form form)
     {
         if (form == null)

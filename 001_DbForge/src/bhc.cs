@@ -13,8 +13,6 @@ internal sealed class bhc : Panel
     private const int LinkHeight = 40;
     private const int FileHeight = 20;
     private readonly ICommand command;
-    private readonly Image image;
-    private readonly Image hotImage;
     private readonly IRecentFileProvider provider;
     private readonly a30 picture = new a30();
     private readonly LinkLabel caption = new LinkLabel();
@@ -24,8 +22,6 @@ internal sealed class bhc : Panel
     public bhc(ICommand command, string text, int order, Image image, Image hotImage, IRecentFileProvider provider, string extension)
     {
         this.command = command;
-        this.image = image;
-        this.hotImage = hotImage;
         this.provider = provider;
         Order = order;
         picture.b(image);
