@@ -8,7 +8,7 @@ using Xunit;
 
 public class StartPageTests : StudioTest
 {
-    /// <summary>Starts the studio with files, leaves the connection prompt and runs the test on the start page.</summary>
+    /// <summary>Starts the studio with files, leaves the connection prompt and runs the test on the start page, which always has its footer.</summary>
     private static void WithStartPage(string files, Action<StartPage> test)
     {
         Studio.Run(files, () =>
@@ -17,7 +17,9 @@ public class StartPageTests : StudioTest
             if (prompt == null)
                 return false;
             prompt.DialogResult = DialogResult.Cancel;
-            test(Studio.Child<StartPage>(ServiceManager.Shell.MainWindow));
+            StartPage page = Studio.Child<StartPage>(ServiceManager.Shell.MainWindow);
+            Assert.NotNull(Studio.Child<TiledImagePanel>(page, "footerPanel"));
+            test(page);
             return true;
         });
     }
@@ -108,8 +110,7 @@ public class StartPageTests : StudioTest
                 ServiceManager.Shell.MainWindow.Size = window;
                 Size size = page.Size;
                 int margin = Math.Max((size.Width - 3 * 260) / 2, 20);
-                Control footer = Studio.Child<TiledImagePanel>(page, "footerPanel");
-                int height = Math.Max(size.Height - groupsPanel.Top - 50 - (footer == null ? 0 : footer.Height), least);
+                int height = Math.Max(size.Height - groupsPanel.Top - 50 - Studio.Child<TiledImagePanel>(page, "footerPanel").Height, least);
                 Assert.Equal(new[] { margin, margin + 260, margin + 520 }, groups.Select(group => group.Left));
                 Assert.All(groups, group => Assert.Equal(new Size(260, height), group.Size));
                 Assert.Equal(groupsPanel.Top + (groupsPanel.Height - feedback.Height) / 2, feedback.Top);

@@ -45,7 +45,7 @@ internal abstract class StartPageBase : b31
     }
     if (StartPageBase.footerImage == null && footerImageName != null)
       StartPageBase.footerImage = UrlOpener.a(executingAssembly, footerImageName);
-    else
+    else if (footerImageName == null)
       StartPageBase.footerImage = (Bitmap) null;
     if (StartPageBase.groupBoxImage == null)
       StartPageBase.groupBoxImage = UrlOpener.a(executingAssembly, "groupbox.png");

@@ -42,6 +42,7 @@ internal class StudioShellApplication : ShellApplicationBase
         }
         if (key == null)
             throw new MessageException(ErrorsRes.AppStartupFailed);
+        key.Close();
     }
 
     protected override void InitializeBaseServices()
