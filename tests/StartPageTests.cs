@@ -48,12 +48,12 @@ public class StartPageTests : StudioTest
             Assert.Equal("Contents", Tabs().Last());
 
             HoverLink support = links[2];
-            Image image = support.d();
+            Image image = support.GetImage();
             Studio.Invoke(support, "OnMouseEnter", EventArgs.Empty);
-            Assert.NotSame(image, support.d());
-            Assert.Same(support.GetHoverImage(), support.d());
+            Assert.NotSame(image, support.GetImage());
+            Assert.Same(support.GetHoverImage(), support.GetImage());
             Studio.Invoke(support, "OnMouseLeave", EventArgs.Empty);
-            Assert.Same(image, support.d());
+            Assert.Same(image, support.GetImage());
         });
     }
 

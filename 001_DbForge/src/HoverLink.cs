@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-internal sealed class HoverLink : a30
+internal sealed class HoverLink : ImagePanel
 {
   private Image originalImage;
   private bool hovered;
@@ -51,8 +51,8 @@ internal sealed class HoverLink : a30
       this.Cursor = Cursors.Hand;
       if (this.originalImage == null && this.GetHoverImage() != null)
       {
-        this.originalImage = this.d();
-        this.b(this.GetHoverImage());
+        this.originalImage = this.GetImage();
+        this.SetImage(this.GetHoverImage());
       }
     }
     else
@@ -60,7 +60,7 @@ internal sealed class HoverLink : a30
       this.Cursor = Cursors.Default;
       if (this.originalImage == null)
         return;
-      this.b(this.originalImage);
+      this.SetImage(this.originalImage);
       this.originalImage = (Image) null;
     }
   }

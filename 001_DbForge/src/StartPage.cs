@@ -93,7 +93,7 @@ internal sealed class StartPage : StartPageBase
   {
     RecentFileOpener recentFileOpener = new RecentFileOpener();
     Assembly entryAssembly = Assembly.GetEntryAssembly();
-    this.groupsPanel = (Panel) new a30();
+    this.groupsPanel = (Panel) new ImagePanel();
     this.groupsPanel.Name = "pGroupBoxes";
     this.groupsPanel.Location = new Point(0, this.GetHeaderHeight() - 30);
     this.GetContentPanel().Controls.Add((Control) this.groupsPanel);

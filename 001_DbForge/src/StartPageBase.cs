@@ -229,7 +229,7 @@ internal abstract class StartPageBase : b31
     HoverLink link = new HoverLink();
     Bitmap bitmap1 = UrlOpener.a(executingAssembly, imageName);
     if (bitmap1 != null)
-      link.b((Image) bitmap1);
+      link.SetImage((Image) bitmap1);
     Bitmap bitmap2 = UrlOpener.a(executingAssembly, hotImageName);
     if (bitmap2 != null)
       link.SetHoverImage((Image) bitmap2);

@@ -14,7 +14,7 @@ internal sealed class bhc : Panel
     private const int FileHeight = 20;
     private readonly ICommand command;
     private readonly IRecentFileProvider provider;
-    private readonly a30 picture = new a30();
+    private readonly ImagePanel picture = new ImagePanel();
     private readonly LinkLabel caption = new LinkLabel();
     private readonly List<anf> files = new List<anf>();
     private anf lastItem;
@@ -24,7 +24,7 @@ internal sealed class bhc : Panel
         this.command = command;
         this.provider = provider;
         Order = order;
-        picture.b(image);
+        picture.SetImage(image);
         picture.Location = new Point(0, 4);
         caption.Text = text ?? command.Text;
         caption.LinkBehavior = LinkBehavior.HoverUnderline;
@@ -34,8 +34,8 @@ internal sealed class bhc : Panel
         picture.Click += delegate { InvokeCommand(); };
         foreach (Control control in new Control[] { picture, caption })
         {
-            control.MouseEnter += delegate { picture.b(hotImage ?? image); };
-            control.MouseLeave += delegate { picture.b(image); };
+            control.MouseEnter += delegate { picture.SetImage(hotImage ?? image); };
+            control.MouseLeave += delegate { picture.SetImage(image); };
         }
         Controls.AddRange(new Control[] { picture, caption });
         if (provider != null)

@@ -4,16 +4,16 @@ using System.Windows.Forms;
 /// <summary>
 /// A panel that shows one image at its own size.
 /// </summary>
-internal class a30 : Panel
+internal class ImagePanel : Panel
 {
     private Image image;
 
-    public a30()
+    public ImagePanel()
     {
         DoubleBuffered = true;
     }
 
-    public void b(Image value)
+    public void SetImage(Image value)
     {
         image = value;
         if (value != null)
@@ -21,7 +21,7 @@ internal class a30 : Panel
         Invalidate();
     }
 
-    public Image d()
+    public Image GetImage()
     {
         return image;
     }
