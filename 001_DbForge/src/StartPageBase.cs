@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 
-internal abstract class StartPageBase : b31
+internal abstract class StartPageBase : ToolWindowControl
 {
   private static int headerHeight = 92;
   private static int contentOffset;

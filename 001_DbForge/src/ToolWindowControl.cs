@@ -4,6 +4,6 @@ using Devart.Shell;
 /// <summary>
 /// A control that the shell can host in a tool window.
 /// </summary>
-internal class b31 : UserControl, IToolWindowControl
+internal class ToolWindowControl : UserControl, IToolWindowControl
 {
 }
