@@ -82,8 +82,8 @@ public class StartPageTests : StudioTest
         WithStartPage("\"" + report + "\" \"" + comparison + "\"", page => { });
         WithStartPage("\"" + File("a.sql") + "\"", page =>
         {
-            anf[] files = Studio.All<anf>(page).ToArray();
-            Assert.Equal(new[] { comparison, report }, files.Select(file => file.b()));
+            RecentFileItem[] files = Studio.All<RecentFileItem>(page).ToArray();
+            Assert.Equal(new[] { comparison, report }, files.Select(file => file.GetPath()));
             Assert.Equal(new[] { "Open" }, Studio.All<LinkLabel>(files[0]).Select(link => link.Text));
             Assert.Equal(new[] { "Design", "View" }, Studio.All<LinkLabel>(files[1]).Select(link => link.Text));
 

@@ -2,14 +2,14 @@ using System;
 
 internal class ItemEventArgs : EventArgs
 {
-  private anf item;
+  private RecentFileItem item;
 
-  public ItemEventArgs(anf item)
+  public ItemEventArgs(RecentFileItem item)
   {
     this.item = item;
   }
 
-  public anf GetItem()
+  public RecentFileItem GetItem()
   {
     return this.item;
   }

@@ -151,7 +151,7 @@ internal sealed class StartPage : StartPageBase
 
     public void OpenInDesigner(object sender, EventArgs e)
     {
-      this.FileProvider.OpenRecentFile(this.OpenReportCommand.n().b(), "Design");
+      this.FileProvider.OpenRecentFile(this.OpenReportCommand.n().GetPath(), "Design");
     }
   }
 }

@@ -16,8 +16,8 @@ internal sealed class bhc : Panel
     private readonly IRecentFileProvider provider;
     private readonly ImagePanel picture = new ImagePanel();
     private readonly LinkLabel caption = new LinkLabel();
-    private readonly List<anf> files = new List<anf>();
-    private anf lastItem;
+    private readonly List<RecentFileItem> files = new List<RecentFileItem>();
+    private RecentFileItem lastItem;
 
     public bhc(ICommand command, string text, int order, Image image, Image hotImage, IRecentFileProvider provider, string extension)
     {
@@ -44,7 +44,7 @@ internal sealed class bhc : Panel
             {
                 if (!file.EndsWith(extension, StringComparison.OrdinalIgnoreCase))
                     continue;
-                anf item = new anf(file);
+                RecentFileItem item = new RecentFileItem(file);
                 item.SetBounds(40, LinkHeight + files.Count * FileHeight, 180, FileHeight);
                 files.Add(item);
                 Controls.Add(item);
@@ -65,16 +65,16 @@ internal sealed class bhc : Panel
     /// </summary>
     public void a(string text, int imageIndex, EventHandler handler)
     {
-        foreach (anf item in files)
+        foreach (RecentFileItem item in files)
         {
-            anf file = item;
+            RecentFileItem file = item;
             file.AddAction(text, delegate
             {
                 lastItem = file;
                 if (handler != null)
                     handler(this, new ItemEventArgs(file));
                 else
-                    provider.OpenRecentFile(file.b(), null);
+                    provider.OpenRecentFile(file.GetPath(), null);
             });
         }
     }
@@ -82,7 +82,7 @@ internal sealed class bhc : Panel
     /// <summary>
     /// The file that an action was last used on.
     /// </summary>
-    public anf n()
+    public RecentFileItem n()
     {
         return lastItem;
     }

@@ -5,19 +5,19 @@ using System.Windows.Forms;
 /// <summary>
 /// One recent file listed under a command link: its name and its actions.
 /// </summary>
-internal sealed class anf : Panel
+internal sealed class RecentFileItem : Panel
 {
     private readonly string path;
     private int actionsLeft = 110;
 
-    public anf(string path)
+    public RecentFileItem(string path)
     {
         this.path = path;
         Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right;
         Controls.Add(new Label { Text = Path.GetFileName(path), AutoEllipsis = true, Width = 106, Height = 18, Top = 2 });
     }
 
-    public string b()
+    public string GetPath()
     {
         return path;
     }
