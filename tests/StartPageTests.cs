@@ -66,9 +66,9 @@ public class StartPageTests : StudioTest
             Assert.Equal(new[] { "Explore", "Analyse", "Report" }, groups.Select(group => group.Text));
             Assert.Equal(
                 new[] { "New Connection", "Database Explorer", "Master-Detail Browser", "Find Object", "Import Data", "SQL Editor", "Design Query", "Build Pivot Table", "Compare Data", "Design New Report", "Open Report", "Export Data" },
-                groups.SelectMany(group => Studio.All<bhc>(group).OrderBy(link => link.Top)).Select(link => Studio.Child<LinkLabel>(link).Text));
+                groups.SelectMany(group => Studio.All<CommandLink>(group).OrderBy(link => link.Top)).Select(link => Studio.Child<LinkLabel>(link).Text));
 
-            bhc query = Studio.All<bhc>(groups[1]).Single(link => Studio.Child<LinkLabel>(link).Text == "Design Query");
+            CommandLink query = Studio.All<CommandLink>(groups[1]).Single(link => Studio.Child<LinkLabel>(link).Text == "Design Query");
             Click(Studio.Child<LinkLabel>(query));
             Assert.Equal("Query Builder", Tabs().Last());
         });
@@ -119,7 +119,7 @@ public class StartPageTests : StudioTest
             page.RefreshLayout();
             Assert.Contains(page.Controls.Cast<Control>(), control => control.Size == new Size(960, 1));
             Assert.Contains(page.Controls.Cast<Control>(), control => control.Size == new Size(1, groupsPanel.Top + least));
-            bhc last = Studio.All<bhc>(groups[0]).OrderBy(link => link.Top).Last();
+            CommandLink last = Studio.All<CommandLink>(groups[0]).OrderBy(link => link.Top).Last();
             Assert.True(last.Bottom <= least);
         });
     }

@@ -109,16 +109,16 @@ internal sealed class StartPage : StartPageBase
     group.a("NewSqlTool", "Standard", Devart.DbForge.StudioSR.OpenSqlEditorCmdText, 10, (Image) UrlOpener.a(entryAssembly, "Commands.CommandSqlEditor.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandSqlEditor_hot.png"));
     group.a("NewQueryBuilderTool", "Standard", Devart.DbForge.StudioSR.DesignQueryCmdText, 20, (Image) UrlOpener.a(entryAssembly, "Commands.CommandQueryBuilder.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandQueryBuilder_hot.png"));
     group.a("NewPivotGrid", "PivotGrid", Devart.DbForge.StudioSR.BuildPivotTableCmdText, 30, (Image) UrlOpener.a(entryAssembly, "Commands.CommandPivotTable.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandPivotTable_hot.png"));
-    bhc compareCommand = group.a("DataComparisonNew", "DatabaseCompare", Devart.DbForge.StudioSR.CompareDataCmdText, 40, (Image) UrlOpener.a(entryAssembly, "Commands.CommandDataComparer.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandDataComparer_hot.png"), recentFileOpener.FileProvider, ".dcomp", 1509, true);
+    CommandLink compareCommand = group.a("DataComparisonNew", "DatabaseCompare", Devart.DbForge.StudioSR.CompareDataCmdText, 40, (Image) UrlOpener.a(entryAssembly, "Commands.CommandDataComparer.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandDataComparer_hot.png"), recentFileOpener.FileProvider, ".dcomp", 1509, true);
     if (compareCommand != null)
-      compareCommand.a(Devart.Shell.GlossaryRes.OpenButton, 1509, (EventHandler) null);
+      compareCommand.AddFileAction(Devart.Shell.GlossaryRes.OpenButton, 1509, (EventHandler) null);
     group = this.AddGroup(Devart.DbForge.MsSql.MsSqlSR.StartPage_ReportGroup, entryAssembly, "Commands.ReportGroup.png", (Image) null, 3);
     group.a("NewReportWizard", "DataReport", Devart.DbForge.StudioSR.DesignNewReportCmdText, 10, (Image) UrlOpener.a(entryAssembly, "Commands.CommandNewReport.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandNewReport_hot.png"));
     recentFileOpener.OpenReportCommand = group.a("OpenReport", "DataReport", (string) null, 20, (Image) UrlOpener.a(entryAssembly, "Commands.CommandOpenReport.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandOpenReport_hot.png"), recentFileOpener.FileProvider, ".rdb", 1023, true);
     if (recentFileOpener.OpenReportCommand != null)
     {
-      recentFileOpener.OpenReportCommand.a("Design", 1343, new EventHandler(recentFileOpener.OpenInDesigner));
-      recentFileOpener.OpenReportCommand.a("View", 1344, (EventHandler) null);
+      recentFileOpener.OpenReportCommand.AddFileAction("Design", 1343, new EventHandler(recentFileOpener.OpenInDesigner));
+      recentFileOpener.OpenReportCommand.AddFileAction("View", 1344, (EventHandler) null);
     }
     group.a("ExportDataMenu", "DataEditor", Devart.DbForge.StudioSR.ExportDataToFileCmdText, 30, (Image) UrlOpener.a(entryAssembly, "Commands.CommandExportData.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandExportData_hot.png"));
   }
@@ -143,7 +143,7 @@ internal sealed class StartPage : StartPageBase
   private sealed class RecentFileOpener
   {
     public IRecentFileProvider FileProvider;
-    public bhc OpenReportCommand;
+    public CommandLink OpenReportCommand;
 
     public RecentFileOpener()
     {
@@ -151,7 +151,7 @@ internal sealed class StartPage : StartPageBase
 
     public void OpenInDesigner(object sender, EventArgs e)
     {
-      this.FileProvider.OpenRecentFile(this.OpenReportCommand.n().GetPath(), "Design");
+      this.FileProvider.OpenRecentFile(this.OpenReportCommand.GetLastItem().GetPath(), "Design");
     }
   }
 }

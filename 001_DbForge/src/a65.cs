@@ -14,7 +14,7 @@ internal sealed class a65 : Panel
     private readonly Bitmap icon;
     private readonly Image separator;
     private readonly int spacing;
-    private readonly List<bhc> links = new List<bhc>();
+    private readonly List<CommandLink> links = new List<CommandLink>();
 
     public a65(Bitmap icon, Image separator, int spacing)
     {
@@ -36,7 +36,7 @@ internal sealed class a65 : Panel
         Invalidate();
     }
 
-    public bhc a(string name, string group, string text, int order, Image image, Image hotImage)
+    public CommandLink a(string name, string group, string text, int order, Image image, Image hotImage)
     {
         return a(name, group, text, order, image, hotImage, null, null, 0, false);
     }
@@ -45,13 +45,13 @@ internal sealed class a65 : Panel
     /// Adds a link to a command; with listFiles, the provider's recent files of the extension are
     /// listed under it. Returns null when the command is not defined.
     /// </summary>
-    public bhc a(string name, string group, string text, int order, Image image, Image hotImage,
+    public CommandLink a(string name, string group, string text, int order, Image image, Image hotImage,
         IRecentFileProvider provider, string extension, int imageIndex, bool listFiles)
     {
         ICommand command = ServiceManager.Commands.FindCommand(name, group);
         if (command == null)
             return null;
-        bhc link = new bhc(command, text, order, image, hotImage, listFiles ? provider : null, extension);
+        CommandLink link = new CommandLink(command, text, order, image, hotImage, listFiles ? provider : null, extension);
         int index = links.FindIndex(item => item.Order > order);
         links.Insert(index < 0 ? links.Count : index, link);
         Controls.Add(link);
@@ -64,7 +64,7 @@ internal sealed class a65 : Panel
     public int e()
     {
         int height = CaptionHeight;
-        foreach (bhc link in links)
+        foreach (CommandLink link in links)
             height += link.Height + spacing;
         return height + SideMargin;
     }
@@ -76,7 +76,7 @@ internal sealed class a65 : Panel
     {
         int top = CaptionHeight;
         int width = Width - SideMargin * 2 - (separator == null ? 0 : separator.Width);
-        foreach (bhc link in links)
+        foreach (CommandLink link in links)
         {
             link.SetBounds(SideMargin, top, width, link.Height);
             top += link.Height + spacing;

@@ -8,7 +8,7 @@ using Devart.Shell;
 /// One command link of a start page group: its image and caption run the command; the recent
 /// files of a provider may be listed under it, each with the actions added to the link.
 /// </summary>
-internal sealed class bhc : Panel
+internal sealed class CommandLink : Panel
 {
     private const int LinkHeight = 40;
     private const int FileHeight = 20;
@@ -19,7 +19,7 @@ internal sealed class bhc : Panel
     private readonly List<RecentFileItem> files = new List<RecentFileItem>();
     private RecentFileItem lastItem;
 
-    public bhc(ICommand command, string text, int order, Image image, Image hotImage, IRecentFileProvider provider, string extension)
+    public CommandLink(ICommand command, string text, int order, Image image, Image hotImage, IRecentFileProvider provider, string extension)
     {
         this.command = command;
         this.provider = provider;
@@ -63,7 +63,7 @@ internal sealed class bhc : Panel
     /// <summary>
     /// Adds an action to each listed file; without a handler the action opens the file.
     /// </summary>
-    public void a(string text, int imageIndex, EventHandler handler)
+    public void AddFileAction(string text, int imageIndex, EventHandler handler)
     {
         foreach (RecentFileItem item in files)
         {
@@ -82,7 +82,7 @@ internal sealed class bhc : Panel
     /// <summary>
     /// The file that an action was last used on.
     /// </summary>
-    public RecentFileItem n()
+    public RecentFileItem GetLastItem()
     {
         return lastItem;
     }
