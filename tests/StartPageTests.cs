@@ -62,7 +62,7 @@ public class StartPageTests : StudioTest
     {
         WithStartPage("\"" + File("a.sql") + "\"", page =>
         {
-            a65[] groups = Studio.All<a65>(page).ToArray();
+            CommandGroupBox[] groups = Studio.All<CommandGroupBox>(page).ToArray();
             Assert.Equal(new[] { "Explore", "Analyse", "Report" }, groups.Select(group => group.Text));
             Assert.Equal(
                 new[] { "New Connection", "Database Explorer", "Master-Detail Browser", "Find Object", "Import Data", "SQL Editor", "Design Query", "Build Pivot Table", "Compare Data", "Design New Report", "Open Report", "Export Data" },
@@ -101,10 +101,10 @@ public class StartPageTests : StudioTest
     {
         WithStartPage("\"" + File("a.sql") + "\"", page =>
         {
-            a65[] groups = Studio.All<a65>(page).ToArray();
+            CommandGroupBox[] groups = Studio.All<CommandGroupBox>(page).ToArray();
             Panel groupsPanel = (Panel)groups[0].Parent;
             HoverLink feedback = Studio.All<HoverLink>(page).Last();
-            int least = groups.Max(group => group.e());
+            int least = groups.Max(group => group.GetMinimalHeight());
             foreach (Size window in new[] { new Size(1300, 1000), new Size(600, 400) })
             {
                 ServiceManager.Shell.MainWindow.Size = window;

@@ -12,7 +12,7 @@ internal sealed class StartPage : StartPageBase
   private const int PanelPadding = 5;
   private const int GroupWidth = 260;
   private const int BottomMargin = 50;
-  private IList<a65> groups;
+  private IList<CommandGroupBox> groups;
   private Panel groupsPanel;
   private HoverLink feedbackLink;
 
@@ -33,7 +33,7 @@ internal sealed class StartPage : StartPageBase
     }
     this.feedbackLink = this.AddHoverLink(0, 0, "btn_Feedback.png", (string) null, shellProductInfo.GetString((ProductInfoString) 19), AnchorStyles.Left);
     this.GetContentPanel().BackColor = Color.Transparent;
-    this.groups = (IList<a65>) new List<a65>(3);
+    this.groups = (IList<CommandGroupBox>) new List<CommandGroupBox>(3);
     this.CreateGroups();
   }
 
@@ -50,7 +50,7 @@ internal sealed class StartPage : StartPageBase
     get
     {
       int num = 0;
-      foreach (a65 group in this.groups)
+      foreach (CommandGroupBox group in this.groups)
         num = Math.Max(num, group.Height);
       return this.groupsPanel.Top + num;
     }
@@ -65,15 +65,15 @@ internal sealed class StartPage : StartPageBase
     int num2 = Math.Max((this.Width - num1 * 3) / 2, MinSideMargin);
     int num3 = 0;
     int num4 = 0;
-    foreach (a65 group in this.groups)
+    foreach (CommandGroupBox group in this.groups)
     {
-      int num5 = Math.Max(this.Height - this.groupsPanel.Top - BottomMargin - this.GetFooterHeight(), group.e());
+      int num5 = Math.Max(this.Height - this.groupsPanel.Top - BottomMargin - this.GetFooterHeight(), group.GetMinimalHeight());
       if (num5 > num4)
         num4 = num5;
     }
     for (int index = 0; index < this.groups.Count; ++index)
     {
-      a65 group = this.groups[index];
+      CommandGroupBox group = this.groups[index];
       group.Left = num1 * index + num2;
       group.Size = new Size(num1, num4);
       num3 += group.Width + 5;
@@ -85,8 +85,8 @@ internal sealed class StartPage : StartPageBase
 
   protected override void DoArrangeContent()
   {
-    foreach (a65 group in this.groups)
-      group.h();
+    foreach (CommandGroupBox group in this.groups)
+      group.ArrangeLinks();
   }
 
   private void CreateGroups()
@@ -98,37 +98,37 @@ internal sealed class StartPage : StartPageBase
     this.groupsPanel.Location = new Point(0, this.GetHeaderHeight() - 30);
     this.GetContentPanel().Controls.Add((Control) this.groupsPanel);
     Bitmap bitmap = UrlOpener.a(entryAssembly, "Commands.GroupSeparator.png");
-    a65 group = this.AddGroup(Devart.DbForge.MsSql.MsSqlSR.StartPage_ExploreGroup, entryAssembly, "Commands.ExplorerGroup.png", (Image) bitmap, 1);
-    group.a("NewConnectionNew", "DbForge", (string) null, 10, (Image) UrlOpener.a(entryAssembly, "Commands.CommandAddConnection.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandAddConnection_hot.png"));
-    group.a("ShowExplorerAndViewer", "DbForge", (string) null, 20, (Image) UrlOpener.a(entryAssembly, "Commands.CommandDatabaseExplorer.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandDatabaseExplorer_hot.png"));
-    group.a("NewMasterDetail", "MasterDetail", (string) null, 30, (Image) UrlOpener.a(entryAssembly, "Commands.CommandMasterDetails.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandMasterDetails_hot.png"));
-    group.a("FindObject", "DbForge", (string) null, 40, (Image) UrlOpener.a(entryAssembly, "Commands.CommandFindObjects.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandFindObjects_hot.png"));
-    group.a("DataImportMenu", "DataImport", Devart.DbForge.StudioSR.DataImportToolCmdText, 50, (Image) UrlOpener.a(entryAssembly, "Commands.CommandImportData.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandImportData_hot.png"));
+    CommandGroupBox group = this.AddGroup(Devart.DbForge.MsSql.MsSqlSR.StartPage_ExploreGroup, entryAssembly, "Commands.ExplorerGroup.png", (Image) bitmap, 1);
+    group.AddCommand("NewConnectionNew", "DbForge", (string) null, 10, (Image) UrlOpener.a(entryAssembly, "Commands.CommandAddConnection.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandAddConnection_hot.png"));
+    group.AddCommand("ShowExplorerAndViewer", "DbForge", (string) null, 20, (Image) UrlOpener.a(entryAssembly, "Commands.CommandDatabaseExplorer.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandDatabaseExplorer_hot.png"));
+    group.AddCommand("NewMasterDetail", "MasterDetail", (string) null, 30, (Image) UrlOpener.a(entryAssembly, "Commands.CommandMasterDetails.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandMasterDetails_hot.png"));
+    group.AddCommand("FindObject", "DbForge", (string) null, 40, (Image) UrlOpener.a(entryAssembly, "Commands.CommandFindObjects.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandFindObjects_hot.png"));
+    group.AddCommand("DataImportMenu", "DataImport", Devart.DbForge.StudioSR.DataImportToolCmdText, 50, (Image) UrlOpener.a(entryAssembly, "Commands.CommandImportData.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandImportData_hot.png"));
     recentFileOpener.FileProvider = (object) Devart.Shell.ServiceManager.Documents as IRecentFileProvider;
     group = this.AddGroup(Devart.DbForge.MsSql.MsSqlSR.StartPage_AnalyseGroup, entryAssembly, "Commands.AnalyseGroup.png", (Image) bitmap, 2);
-    group.a("NewSqlTool", "Standard", Devart.DbForge.StudioSR.OpenSqlEditorCmdText, 10, (Image) UrlOpener.a(entryAssembly, "Commands.CommandSqlEditor.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandSqlEditor_hot.png"));
-    group.a("NewQueryBuilderTool", "Standard", Devart.DbForge.StudioSR.DesignQueryCmdText, 20, (Image) UrlOpener.a(entryAssembly, "Commands.CommandQueryBuilder.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandQueryBuilder_hot.png"));
-    group.a("NewPivotGrid", "PivotGrid", Devart.DbForge.StudioSR.BuildPivotTableCmdText, 30, (Image) UrlOpener.a(entryAssembly, "Commands.CommandPivotTable.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandPivotTable_hot.png"));
-    CommandLink compareCommand = group.a("DataComparisonNew", "DatabaseCompare", Devart.DbForge.StudioSR.CompareDataCmdText, 40, (Image) UrlOpener.a(entryAssembly, "Commands.CommandDataComparer.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandDataComparer_hot.png"), recentFileOpener.FileProvider, ".dcomp", 1509, true);
+    group.AddCommand("NewSqlTool", "Standard", Devart.DbForge.StudioSR.OpenSqlEditorCmdText, 10, (Image) UrlOpener.a(entryAssembly, "Commands.CommandSqlEditor.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandSqlEditor_hot.png"));
+    group.AddCommand("NewQueryBuilderTool", "Standard", Devart.DbForge.StudioSR.DesignQueryCmdText, 20, (Image) UrlOpener.a(entryAssembly, "Commands.CommandQueryBuilder.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandQueryBuilder_hot.png"));
+    group.AddCommand("NewPivotGrid", "PivotGrid", Devart.DbForge.StudioSR.BuildPivotTableCmdText, 30, (Image) UrlOpener.a(entryAssembly, "Commands.CommandPivotTable.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandPivotTable_hot.png"));
+    CommandLink compareCommand = group.AddCommand("DataComparisonNew", "DatabaseCompare", Devart.DbForge.StudioSR.CompareDataCmdText, 40, (Image) UrlOpener.a(entryAssembly, "Commands.CommandDataComparer.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandDataComparer_hot.png"), recentFileOpener.FileProvider, ".dcomp", 1509, true);
     if (compareCommand != null)
       compareCommand.AddFileAction(Devart.Shell.GlossaryRes.OpenButton, 1509, (EventHandler) null);
     group = this.AddGroup(Devart.DbForge.MsSql.MsSqlSR.StartPage_ReportGroup, entryAssembly, "Commands.ReportGroup.png", (Image) null, 3);
-    group.a("NewReportWizard", "DataReport", Devart.DbForge.StudioSR.DesignNewReportCmdText, 10, (Image) UrlOpener.a(entryAssembly, "Commands.CommandNewReport.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandNewReport_hot.png"));
-    recentFileOpener.OpenReportCommand = group.a("OpenReport", "DataReport", (string) null, 20, (Image) UrlOpener.a(entryAssembly, "Commands.CommandOpenReport.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandOpenReport_hot.png"), recentFileOpener.FileProvider, ".rdb", 1023, true);
+    group.AddCommand("NewReportWizard", "DataReport", Devart.DbForge.StudioSR.DesignNewReportCmdText, 10, (Image) UrlOpener.a(entryAssembly, "Commands.CommandNewReport.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandNewReport_hot.png"));
+    recentFileOpener.OpenReportCommand = group.AddCommand("OpenReport", "DataReport", (string) null, 20, (Image) UrlOpener.a(entryAssembly, "Commands.CommandOpenReport.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandOpenReport_hot.png"), recentFileOpener.FileProvider, ".rdb", 1023, true);
     if (recentFileOpener.OpenReportCommand != null)
     {
       recentFileOpener.OpenReportCommand.AddFileAction("Design", 1343, new EventHandler(recentFileOpener.OpenInDesigner));
       recentFileOpener.OpenReportCommand.AddFileAction("View", 1344, (EventHandler) null);
     }
-    group.a("ExportDataMenu", "DataEditor", Devart.DbForge.StudioSR.ExportDataToFileCmdText, 30, (Image) UrlOpener.a(entryAssembly, "Commands.CommandExportData.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandExportData_hot.png"));
+    group.AddCommand("ExportDataMenu", "DataEditor", Devart.DbForge.StudioSR.ExportDataToFileCmdText, 30, (Image) UrlOpener.a(entryAssembly, "Commands.CommandExportData.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandExportData_hot.png"));
   }
 
-  private a65 AddGroup(string caption, Assembly assembly, string imageName, Image separatorImage, int index)
+  private CommandGroupBox AddGroup(string caption, Assembly assembly, string imageName, Image separatorImage, int index)
   {
-    a65 group = new a65(UrlOpener.a(assembly, imageName), separatorImage, 14);
+    CommandGroupBox group = new CommandGroupBox(UrlOpener.a(assembly, imageName), separatorImage, 14);
     group.Name = "commandsGroupBox" + (object) index;
-    group.a(index);
-    group.a(caption);
+    group.SetIndex(index);
+    group.SetCaption(caption);
     group.Top = 0;
     this.groupsPanel.Controls.Add((Control) group);
     this.groups.Add(group);

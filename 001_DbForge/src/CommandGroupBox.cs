@@ -7,7 +7,7 @@ using Devart.Shell;
 /// A start page group: an icon and a caption at the top, its command links below in their order,
 /// and a separator image along the right edge.
 /// </summary>
-internal sealed class a65 : Panel
+internal sealed class CommandGroupBox : Panel
 {
     private const int CaptionHeight = 52;
     private const int SideMargin = 16;
@@ -16,7 +16,7 @@ internal sealed class a65 : Panel
     private readonly int spacing;
     private readonly List<CommandLink> links = new List<CommandLink>();
 
-    public a65(Bitmap icon, Image separator, int spacing)
+    public CommandGroupBox(Bitmap icon, Image separator, int spacing)
     {
         this.icon = icon;
         this.separator = separator;
@@ -25,27 +25,27 @@ internal sealed class a65 : Panel
         BackColor = Color.Transparent;
     }
 
-    public void a(int index)
+    public void SetIndex(int index)
     {
         TabIndex = index;
     }
 
-    public void a(string caption)
+    public void SetCaption(string caption)
     {
         Text = caption;
         Invalidate();
     }
 
-    public CommandLink a(string name, string group, string text, int order, Image image, Image hotImage)
+    public CommandLink AddCommand(string name, string group, string text, int order, Image image, Image hotImage)
     {
-        return a(name, group, text, order, image, hotImage, null, null, 0, false);
+        return AddCommand(name, group, text, order, image, hotImage, null, null, 0, false);
     }
 
     /// <summary>
     /// Adds a link to a command; with listFiles, the provider's recent files of the extension are
     /// listed under it. Returns null when the command is not defined.
     /// </summary>
-    public CommandLink a(string name, string group, string text, int order, Image image, Image hotImage,
+    public CommandLink AddCommand(string name, string group, string text, int order, Image image, Image hotImage,
         IRecentFileProvider provider, string extension, int imageIndex, bool listFiles)
     {
         ICommand command = ServiceManager.Commands.FindCommand(name, group);
@@ -61,7 +61,7 @@ internal sealed class a65 : Panel
     /// <summary>
     /// The least height that shows the caption and every link.
     /// </summary>
-    public int e()
+    public int GetMinimalHeight()
     {
         int height = CaptionHeight;
         foreach (CommandLink link in links)
@@ -72,7 +72,7 @@ internal sealed class a65 : Panel
     /// <summary>
     /// Places the links one under another below the caption.
     /// </summary>
-    public void h()
+    public void ArrangeLinks()
     {
         int top = CaptionHeight;
         int width = Width - SideMargin * 2 - (separator == null ? 0 : separator.Width);
@@ -86,7 +86,7 @@ internal sealed class a65 : Panel
     protected override void OnResize(System.EventArgs e)
     {
         base.OnResize(e);
-        h();
+        ArrangeLinks();
     }
 
     protected override void OnPaint(PaintEventArgs e)
