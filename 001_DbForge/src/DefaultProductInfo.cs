@@ -23,7 +23,7 @@ internal sealed class DefaultProductInfo : IProductInfo, ILaysenseInfo
 
     public Image GetImage(ProductImage image)
     {
-        return UrlOpener.a(typeof(DefaultProductInfo).Assembly, image + ".png");
+        return UrlOpener.LoadBitmap(typeof(DefaultProductInfo).Assembly, image + ".png");
     }
 
     /// <summary>

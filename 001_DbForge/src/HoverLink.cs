@@ -86,7 +86,7 @@ internal sealed class HoverLink : ImagePanel
       if (this.GetUrl().StartsWith("mailto:", StringComparison.OrdinalIgnoreCase))
         UrlOpener.StartBrowser(this.GetUrl());
       else
-        UrlOpener.j(this.GetUrl());
+        UrlOpener.OpenUrl(this.GetUrl());
     }
     else
       base.OnClick(e);

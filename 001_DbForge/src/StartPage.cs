@@ -97,35 +97,35 @@ internal sealed class StartPage : StartPageBase
     this.groupsPanel.Name = "pGroupBoxes";
     this.groupsPanel.Location = new Point(0, this.GetHeaderHeight() - 30);
     this.GetContentPanel().Controls.Add((Control) this.groupsPanel);
-    Bitmap bitmap = UrlOpener.a(entryAssembly, "Commands.GroupSeparator.png");
+    Bitmap bitmap = UrlOpener.LoadBitmap(entryAssembly, "Commands.GroupSeparator.png");
     CommandGroupBox group = this.AddGroup(Devart.DbForge.MsSql.MsSqlSR.StartPage_ExploreGroup, entryAssembly, "Commands.ExplorerGroup.png", (Image) bitmap, 1);
-    group.AddCommand("NewConnectionNew", "DbForge", (string) null, 10, (Image) UrlOpener.a(entryAssembly, "Commands.CommandAddConnection.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandAddConnection_hot.png"));
-    group.AddCommand("ShowExplorerAndViewer", "DbForge", (string) null, 20, (Image) UrlOpener.a(entryAssembly, "Commands.CommandDatabaseExplorer.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandDatabaseExplorer_hot.png"));
-    group.AddCommand("NewMasterDetail", "MasterDetail", (string) null, 30, (Image) UrlOpener.a(entryAssembly, "Commands.CommandMasterDetails.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandMasterDetails_hot.png"));
-    group.AddCommand("FindObject", "DbForge", (string) null, 40, (Image) UrlOpener.a(entryAssembly, "Commands.CommandFindObjects.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandFindObjects_hot.png"));
-    group.AddCommand("DataImportMenu", "DataImport", Devart.DbForge.StudioSR.DataImportToolCmdText, 50, (Image) UrlOpener.a(entryAssembly, "Commands.CommandImportData.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandImportData_hot.png"));
+    group.AddCommand("NewConnectionNew", "DbForge", (string) null, 10, (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandAddConnection.png"), (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandAddConnection_hot.png"));
+    group.AddCommand("ShowExplorerAndViewer", "DbForge", (string) null, 20, (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandDatabaseExplorer.png"), (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandDatabaseExplorer_hot.png"));
+    group.AddCommand("NewMasterDetail", "MasterDetail", (string) null, 30, (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandMasterDetails.png"), (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandMasterDetails_hot.png"));
+    group.AddCommand("FindObject", "DbForge", (string) null, 40, (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandFindObjects.png"), (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandFindObjects_hot.png"));
+    group.AddCommand("DataImportMenu", "DataImport", Devart.DbForge.StudioSR.DataImportToolCmdText, 50, (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandImportData.png"), (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandImportData_hot.png"));
     recentFileOpener.FileProvider = (object) Devart.Shell.ServiceManager.Documents as IRecentFileProvider;
     group = this.AddGroup(Devart.DbForge.MsSql.MsSqlSR.StartPage_AnalyseGroup, entryAssembly, "Commands.AnalyseGroup.png", (Image) bitmap, 2);
-    group.AddCommand("NewSqlTool", "Standard", Devart.DbForge.StudioSR.OpenSqlEditorCmdText, 10, (Image) UrlOpener.a(entryAssembly, "Commands.CommandSqlEditor.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandSqlEditor_hot.png"));
-    group.AddCommand("NewQueryBuilderTool", "Standard", Devart.DbForge.StudioSR.DesignQueryCmdText, 20, (Image) UrlOpener.a(entryAssembly, "Commands.CommandQueryBuilder.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandQueryBuilder_hot.png"));
-    group.AddCommand("NewPivotGrid", "PivotGrid", Devart.DbForge.StudioSR.BuildPivotTableCmdText, 30, (Image) UrlOpener.a(entryAssembly, "Commands.CommandPivotTable.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandPivotTable_hot.png"));
-    CommandLink compareCommand = group.AddCommand("DataComparisonNew", "DatabaseCompare", Devart.DbForge.StudioSR.CompareDataCmdText, 40, (Image) UrlOpener.a(entryAssembly, "Commands.CommandDataComparer.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandDataComparer_hot.png"), recentFileOpener.FileProvider, ".dcomp", 1509, true);
+    group.AddCommand("NewSqlTool", "Standard", Devart.DbForge.StudioSR.OpenSqlEditorCmdText, 10, (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandSqlEditor.png"), (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandSqlEditor_hot.png"));
+    group.AddCommand("NewQueryBuilderTool", "Standard", Devart.DbForge.StudioSR.DesignQueryCmdText, 20, (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandQueryBuilder.png"), (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandQueryBuilder_hot.png"));
+    group.AddCommand("NewPivotGrid", "PivotGrid", Devart.DbForge.StudioSR.BuildPivotTableCmdText, 30, (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandPivotTable.png"), (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandPivotTable_hot.png"));
+    CommandLink compareCommand = group.AddCommand("DataComparisonNew", "DatabaseCompare", Devart.DbForge.StudioSR.CompareDataCmdText, 40, (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandDataComparer.png"), (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandDataComparer_hot.png"), recentFileOpener.FileProvider, ".dcomp", 1509, true);
     if (compareCommand != null)
       compareCommand.AddFileAction(Devart.Shell.GlossaryRes.OpenButton, 1509, (EventHandler) null);
     group = this.AddGroup(Devart.DbForge.MsSql.MsSqlSR.StartPage_ReportGroup, entryAssembly, "Commands.ReportGroup.png", (Image) null, 3);
-    group.AddCommand("NewReportWizard", "DataReport", Devart.DbForge.StudioSR.DesignNewReportCmdText, 10, (Image) UrlOpener.a(entryAssembly, "Commands.CommandNewReport.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandNewReport_hot.png"));
-    recentFileOpener.OpenReportCommand = group.AddCommand("OpenReport", "DataReport", (string) null, 20, (Image) UrlOpener.a(entryAssembly, "Commands.CommandOpenReport.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandOpenReport_hot.png"), recentFileOpener.FileProvider, ".rdb", 1023, true);
+    group.AddCommand("NewReportWizard", "DataReport", Devart.DbForge.StudioSR.DesignNewReportCmdText, 10, (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandNewReport.png"), (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandNewReport_hot.png"));
+    recentFileOpener.OpenReportCommand = group.AddCommand("OpenReport", "DataReport", (string) null, 20, (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandOpenReport.png"), (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandOpenReport_hot.png"), recentFileOpener.FileProvider, ".rdb", 1023, true);
     if (recentFileOpener.OpenReportCommand != null)
     {
       recentFileOpener.OpenReportCommand.AddFileAction("Design", 1343, new EventHandler(recentFileOpener.OpenInDesigner));
       recentFileOpener.OpenReportCommand.AddFileAction("View", 1344, (EventHandler) null);
     }
-    group.AddCommand("ExportDataMenu", "DataEditor", Devart.DbForge.StudioSR.ExportDataToFileCmdText, 30, (Image) UrlOpener.a(entryAssembly, "Commands.CommandExportData.png"), (Image) UrlOpener.a(entryAssembly, "Commands.CommandExportData_hot.png"));
+    group.AddCommand("ExportDataMenu", "DataEditor", Devart.DbForge.StudioSR.ExportDataToFileCmdText, 30, (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandExportData.png"), (Image) UrlOpener.LoadBitmap(entryAssembly, "Commands.CommandExportData_hot.png"));
   }
 
   private CommandGroupBox AddGroup(string caption, Assembly assembly, string imageName, Image separatorImage, int index)
   {
-    CommandGroupBox group = new CommandGroupBox(UrlOpener.a(assembly, imageName), separatorImage, 14);
+    CommandGroupBox group = new CommandGroupBox(UrlOpener.LoadBitmap(assembly, imageName), separatorImage, 14);
     group.Name = "commandsGroupBox" + (object) index;
     group.SetIndex(index);
     group.SetCaption(caption);

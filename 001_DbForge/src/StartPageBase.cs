@@ -40,15 +40,15 @@ internal abstract class StartPageBase : ToolWindowControl
     Assembly executingAssembly = Assembly.GetExecutingAssembly();
     if (StartPageBase.headerImage == null)
     {
-      StartPageBase.headerImage = UrlOpener.a(executingAssembly, headerImageName);
+      StartPageBase.headerImage = UrlOpener.LoadBitmap(executingAssembly, headerImageName);
       StartPageBase.headerHeight = StartPageBase.headerImage.Height;
     }
     if (StartPageBase.footerImage == null && footerImageName != null)
-      StartPageBase.footerImage = UrlOpener.a(executingAssembly, footerImageName);
+      StartPageBase.footerImage = UrlOpener.LoadBitmap(executingAssembly, footerImageName);
     else if (footerImageName == null)
       StartPageBase.footerImage = (Bitmap) null;
     if (StartPageBase.groupBoxImage == null)
-      StartPageBase.groupBoxImage = UrlOpener.a(executingAssembly, "groupbox.png");
+      StartPageBase.groupBoxImage = UrlOpener.LoadBitmap(executingAssembly, "groupbox.png");
     if (StartPageBase.groupBoxImage != null)
     {
       this.BackColor = StartPageBase.groupBoxImage.GetPixel(0, 0);
@@ -61,7 +61,7 @@ internal abstract class StartPageBase : ToolWindowControl
       StartPageBase.whiteBrush = new SolidBrush(Color.White);
     if (StartPageBase.captionFont == null)
     {
-      UiFonts.d();
+      UiFonts.CreateFonts();
       StartPageBase.captionFont = new Font("Arial", StartPageBase.captionFontSize, FontStyle.Bold, GraphicsUnit.Pixel);
     }
     this.SuspendLayout();
@@ -227,10 +227,10 @@ internal abstract class StartPageBase : ToolWindowControl
   {
     Assembly executingAssembly = Assembly.GetExecutingAssembly();
     HoverLink link = new HoverLink();
-    Bitmap bitmap1 = UrlOpener.a(executingAssembly, imageName);
+    Bitmap bitmap1 = UrlOpener.LoadBitmap(executingAssembly, imageName);
     if (bitmap1 != null)
       link.SetImage((Image) bitmap1);
-    Bitmap bitmap2 = UrlOpener.a(executingAssembly, hotImageName);
+    Bitmap bitmap2 = UrlOpener.LoadBitmap(executingAssembly, hotImageName);
     if (bitmap2 != null)
       link.SetHoverImage((Image) bitmap2);
     link.SetUrl(url);

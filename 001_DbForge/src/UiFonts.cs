@@ -9,7 +9,7 @@ internal static class UiFonts
     {
         get
         {
-            d();
+            CreateFonts();
             return boldFont;
         }
     }
@@ -22,7 +22,7 @@ internal static class UiFonts
     /// <summary>
     /// Makes the shared fonts on first use.
     /// </summary>
-    public static void d()
+    public static void CreateFonts()
     {
         if (boldFont == null)
             boldFont = new Font(SystemFonts.DefaultFont, FontStyle.Bold);

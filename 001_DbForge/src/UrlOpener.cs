@@ -35,7 +35,7 @@ internal static class UrlOpener
     /// <summary>
     /// An image embedded in the assembly, found by the end of its resource name; null when there is none.
     /// </summary>
-    public static Bitmap a(Assembly assembly, string name)
+    public static Bitmap LoadBitmap(Assembly assembly, string name)
     {
         if (assembly == null || string.IsNullOrEmpty(name))
             return null;
@@ -51,7 +51,7 @@ internal static class UrlOpener
         return null;
     }
 
-    public static void j(string url)
+    public static void OpenUrl(string url)
     {
         StartBrowser(url);
     }
