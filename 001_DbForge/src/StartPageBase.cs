@@ -46,7 +46,7 @@ internal abstract class StartPageBase : ToolWindowControl
     if (StartPageBase.footerImage == null && footerImageName != null)
       StartPageBase.footerImage = UrlOpener.LoadBitmap(executingAssembly, footerImageName);
     else if (footerImageName == null)
-      StartPageBase.footerImage = (Bitmap) null;
+      StartPageBase.footerImage = null;
     if (StartPageBase.groupBoxImage == null)
       StartPageBase.groupBoxImage = UrlOpener.LoadBitmap(executingAssembly, "groupbox.png");
     if (StartPageBase.groupBoxImage != null)
@@ -74,7 +74,7 @@ internal abstract class StartPageBase : ToolWindowControl
       this.footerPanel.TabIndex = 1;
       this.footerPanel.TabStop = false;
       this.footerPanel.Dock = DockStyle.Bottom;
-      this.Controls.Add((Control) this.footerPanel);
+      this.Controls.Add(this.footerPanel);
     }
     this.mainPanel = new TiledImagePanel(StartPageBase.headerImage);
     this.mainPanel.Name = "panel";
@@ -82,18 +82,18 @@ internal abstract class StartPageBase : ToolWindowControl
     this.mainPanel.TabIndex = 0;
     this.mainPanel.TabStop = false;
     this.mainPanel.Dock = DockStyle.Fill;
-    this.Controls.Add((Control) this.mainPanel);
-    HoverLink logoLink = this.AddHoverLink(0, 0, logoImageName, (string) null, Devart.Shell.ServiceManager.Shell.ProductInfo.GetString((ProductInfoString) 7), logoAnchor);
+    this.Controls.Add(this.mainPanel);
+    HoverLink logoLink = this.AddHoverLink(0, 0, logoImageName, null, Devart.Shell.ServiceManager.Shell.ProductInfo.GetString(ProductInfoString.CompanyHomepage), logoAnchor);
     logoLink.Left = this.mainPanel.Width - logoLink.Width;
     this.Name = "StartPageControl";
     this.AutoScroll = true;
     this.ResumeLayout(false);
-    this.heightSizer = new Control((Control) this, "");
+    this.heightSizer = new Control(this, "");
     this.heightSizer.Width = 1;
     this.heightSizer.TabStop = false;
     this.heightSizer.Location = new Point(0, 0);
     this.heightSizer.Visible = true;
-    this.widthSizer = new Control((Control) this, "");
+    this.widthSizer = new Control(this, "");
     this.widthSizer.Height = 1;
     this.widthSizer.TabStop = false;
     this.widthSizer.Location = new Point(0, 0);
@@ -108,12 +108,12 @@ internal abstract class StartPageBase : ToolWindowControl
       if (StartPageBase.backBrush != null)
       {
         StartPageBase.backBrush.Dispose();
-        StartPageBase.backBrush = (SolidBrush) null;
+        StartPageBase.backBrush = null;
       }
       if (StartPageBase.whiteBrush != null)
       {
         StartPageBase.whiteBrush.Dispose();
-        StartPageBase.whiteBrush = (SolidBrush) null;
+        StartPageBase.whiteBrush = null;
       }
     }
     base.Dispose(disposing);
@@ -227,17 +227,17 @@ internal abstract class StartPageBase : ToolWindowControl
   {
     Assembly executingAssembly = Assembly.GetExecutingAssembly();
     HoverLink link = new HoverLink();
-    Bitmap bitmap1 = UrlOpener.LoadBitmap(executingAssembly, imageName);
-    if (bitmap1 != null)
-      link.SetImage((Image) bitmap1);
-    Bitmap bitmap2 = UrlOpener.LoadBitmap(executingAssembly, hotImageName);
-    if (bitmap2 != null)
-      link.SetHoverImage((Image) bitmap2);
+    Bitmap image = UrlOpener.LoadBitmap(executingAssembly, imageName);
+    if (image != null)
+      link.SetImage(image);
+    Bitmap hotImage = UrlOpener.LoadBitmap(executingAssembly, hotImageName);
+    if (hotImage != null)
+      link.SetHoverImage(hotImage);
     link.SetUrl(url);
     link.Left = left;
     link.Top = top;
     link.Anchor = anchor;
-    this.GetContentPanel().Controls.Add((Control) link);
+    this.GetContentPanel().Controls.Add(link);
     return link;
   }
 
