@@ -61,7 +61,7 @@ internal sealed class HoverLink : ImagePanel
       if (this.originalImage == null)
         return;
       this.SetImage(this.originalImage);
-      this.originalImage = (Image) null;
+      this.originalImage = null;
     }
   }
 

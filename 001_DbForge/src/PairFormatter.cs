@@ -14,16 +14,12 @@ internal sealed class PairFormatter : IFormatProvider, ICustomFormatter
 
   public object GetFormat(Type type)
   {
-    return (object) this;
+    return this;
   }
 
   public string Format(string format, object arg, IFormatProvider formatProvider)
   {
-    return string.Format((IFormatProvider) Devart.Shell.ServiceManager.CultureInfo, StartupSplashForm.GetLocalizedString("??"), new object[2]
-    {
-      (object) this.first,
-      (object) this.second
-    });
+    return string.Format(Devart.Shell.ServiceManager.CultureInfo, StartupSplashForm.GetLocalizedString("??"), this.first, this.second);
   }
 
   internal static Type ResourceType = typeof (Devart.DbForge.Resources2);

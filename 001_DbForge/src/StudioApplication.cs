@@ -3,8 +3,8 @@ using Devart.Shell;
 
 internal sealed class StudioApplication : StudioShellApplication
 {
-    public StudioApplication(AppStartupConfig productInfo)
-        : base(productInfo)
+    public StudioApplication(AppStartupConfig config)
+        : base(config)
     {
     }       
 

@@ -10,18 +10,17 @@ internal class StudioShellApplication : ShellApplicationBase
 {
     DbForgeShellOptionGroup optionGroup;
 
-    public StudioShellApplication(AppStartupConfig productInfo)
-        : base(productInfo)
+    public StudioShellApplication(AppStartupConfig config)
+        : base(config)
     {
-        IApplicationSettings settings = productInfo;
+        IApplicationSettings settings = config;
         settings.Features.SmtpOptions = true;            
         optionGroup = CreateShellOptionGroup();
     }
 
     public static AppStartupConfig CreateApplication(IProductInfo productInfo)
     {
-        AppStartupConfig application = new AppStartupConfig(productInfo);
-        return application;
+        return new AppStartupConfig(productInfo);
     }
 
     protected virtual DbForgeShellOptionGroup CreateShellOptionGroup()
