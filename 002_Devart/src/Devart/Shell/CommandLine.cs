@@ -61,59 +61,59 @@ namespace Devart.Shell
             this.commandLine = commandLine;
             // A quoted executable ends after its closing quote, otherwise at the first space; +1
             // turns "not found" (-1) into 0.
-            int argumentEndIndex = (commandLine.StartsWith("\"", StringComparison.OrdinalIgnoreCase) ? commandLine.IndexOf('"', 1) : commandLine.IndexOf(' ')) + 1;
-            if (argumentEndIndex <= 0)
+            int argumentStart = (commandLine.StartsWith("\"", StringComparison.OrdinalIgnoreCase) ? commandLine.IndexOf('"', 1) : commandLine.IndexOf(' ')) + 1;
+            if (argumentStart <= 0)
             {
-                argumentEndIndex = commandLine.Length;
+                argumentStart = commandLine.Length;
             }
-            // Example: "\"C:\\a b\\x.exe\" /d" gives end index 11 and path "C:\\a b\\x.exe".
-            executablePath = commandLine.Substring(0, argumentEndIndex).Trim('"').TrimEnd(' ');
-            if (argumentEndIndex >= 0)
+            // Example: "\"C:\\a b\\x.exe\" /d" gives argumentStart 14 and path "C:\\a b\\x.exe".
+            executablePath = commandLine.Substring(0, argumentStart).Trim('"').TrimEnd(' ');
+            if (argumentStart >= 0)
             {
-                while (argumentEndIndex < commandLine.Length)
+                while (argumentStart < commandLine.Length)
                 {
-                    for (; argumentEndIndex < commandLine.Length && commandLine[argumentEndIndex] == ' '; argumentEndIndex++)
+                    for (; argumentStart < commandLine.Length && commandLine[argumentStart] == ' '; argumentStart++)
                     {
                     }
-                    if (argumentEndIndex >= commandLine.Length)
+                    if (argumentStart >= commandLine.Length)
                     {
                         break;
                     }
-                    int indexOfQuote;
-                    if (commandLine[argumentEndIndex] == '"')
+                    int argumentEnd;
+                    if (commandLine[argumentStart] == '"')
                     {
-                        indexOfQuote = FindEndQuote(ref commandLine, argumentEndIndex);
+                        argumentEnd = FindEndQuote(commandLine, argumentStart);
                     }
                     else
                     {
-                        indexOfQuote = commandLine.IndexOf(' ', argumentEndIndex);
-                        if (indexOfQuote < 0)
+                        argumentEnd = commandLine.IndexOf(' ', argumentStart);
+                        if (argumentEnd < 0)
                         {
-                            indexOfQuote = commandLine.Length;
+                            argumentEnd = commandLine.Length;
                         }
                         else
                         {
                             // An unquoted word containing a quote, such as /f:"a b", runs on to
                             // the closing quote instead of stopping at the inner space.
-                            int indexOf = FindEndQuote(ref commandLine, argumentEndIndex);
-                            if (indexOf < indexOfQuote)
+                            int quoteEnd = FindEndQuote(commandLine, argumentStart);
+                            if (quoteEnd < argumentEnd)
                             {
-                                indexOf = FindEndQuote(ref commandLine, indexOf);
+                                quoteEnd = FindEndQuote(commandLine, quoteEnd);
                                 // The extension is accepted only if that quote really closes
                                 // within the line, not when the search ran off the end.
-                                if (indexOf > indexOfQuote && (indexOf != commandLine.Length || commandLine[indexOf - 1] == '"'))
+                                if (quoteEnd > argumentEnd && (quoteEnd != commandLine.Length || commandLine[quoteEnd - 1] == '"'))
                                 {
-                                    indexOfQuote = indexOf;
+                                    argumentEnd = quoteEnd;
                                 }
                             }
                         }
                     }
 
-                    string argument = ClearQuotes(commandLine.Substring(argumentEndIndex, indexOfQuote - argumentEndIndex));
+                    string argument = ClearQuotes(commandLine.Substring(argumentStart, argumentEnd - argumentStart));
                     // An empty quoted pair "" is skipped without becoming an argument.
                     if (string.IsNullOrEmpty(argument))
                     {
-                        argumentEndIndex = indexOfQuote + 1;
+                        argumentStart = argumentEnd + 1;
                     }
                     else
                     {
@@ -133,7 +133,7 @@ namespace Devart.Shell
                         }
                         // The next pass skips the spaces that follow, so the end index need not
                         // advance past one here.
-                        argumentEndIndex = indexOfQuote;
+                        argumentStart = argumentEnd;
                         this.arguments.Add(argument);
                     }
                 }
@@ -286,7 +286,7 @@ namespace Devart.Shell
         /// Returns the index just past a closing quote, skipping doubled quotes; returns the line
         /// length when none is found and -1 when startIndex leaves no room for one.
         /// </summary>
-        private static int FindEndQuote(ref string commandLine, int startIndex)
+        private static int FindEndQuote(string commandLine, int startIndex)
         {
             if (string.IsNullOrEmpty(commandLine) || startIndex < 0 || startIndex > commandLine.Length - 2)
             {
