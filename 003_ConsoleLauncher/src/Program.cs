@@ -26,9 +26,8 @@ namespace ConsoleLauncher
                 }
                 else
                 {
-                    MethodInfo method = assembly.EntryPoint;
                     // The entry point gets the launcher's own arguments.
-                    method.Invoke (null, new object[] { args });
+                    assembly.EntryPoint.Invoke (null, new object[] { args });
                 }
             }
             else
